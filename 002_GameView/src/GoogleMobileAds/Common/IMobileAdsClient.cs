@@ -1,0 +1,11 @@
+#if UNITY_ANDROID
+
+
+namespace GoogleMobileAds.Common
+{
+    public interface IMobileAdsClient
+    {
+        void Initialize(string appId);
+    }
+}
+#endif

@@ -1,0 +1,33 @@
+using System;
+using AudioSystem;
+using StandardAssets.InitSystem;
+using StandardAssets.Singletons;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace InitSystem
+{
+    /// <summary>
+    /// Last startup step: loads the game scene and starts the music once the scene is loaded.
+    /// </summary>
+    public sealed class CompleteInit : InitializableSystem
+    {
+        public override event Action<float> ProgressChangedEvent = delegate {};
+
+        public override event Action<bool> InitCompleteEvent = delegate {};
+
+        public override void Init()
+        {
+            // Subscribes before loading so the callback cannot be missed. It is never removed, so
+            // every later scene load plays the track and raises completion again.
+            SceneManager.sceneLoaded += SceneLoadedCallback;
+            SceneManager.LoadSceneAsync("GameScene");
+        }
+
+        void SceneLoadedCallback (Scene scene, LoadSceneMode mode)
+        {
+            ExistComponentSingleton<SoundManager>.instance.PlayTrack();
+            InitCompleteEvent(true);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace StandardAssets.UI
+{
+	enum ScrollSideEnum
+	{
+		LeftSlide, RightSlide
+	}
+}
