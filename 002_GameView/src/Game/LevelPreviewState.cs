@@ -1,6 +1,6 @@
 using Presenter.Play;
 using UnityEngine;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using Monetization.ADS;
 
 namespace Game

@@ -1,5 +1,5 @@
 using UnityEngine;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using Monetization.IAP;
 using Monetization.ADS;
 

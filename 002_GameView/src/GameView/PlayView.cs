@@ -1,7 +1,6 @@
 namespace GameView {
 
   using System;
-  using Model.Play;
   using StandardAssets.TimeAssets;
   using UnityEngine;
   using UnityEngine.UI;

@@ -1,7 +1,6 @@
 namespace GameView {
 
   using System;
-  using Model.Play;
   using UnityEngine;
 
   /// \ingroup MVP_Base

@@ -1,7 +1,7 @@
 using System;
 using StandardAssets.DataContainer;
 using StandardAssets.InitSystem;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using UnityEngine;
 
 namespace InitSystem

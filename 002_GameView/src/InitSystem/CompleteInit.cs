@@ -1,7 +1,7 @@
 using System;
 using AudioSystem;
 using StandardAssets.InitSystem;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -9,7 +9,7 @@ using SocialServices;
 using StandardAssets;
 using StandardAssets.Annotations;
 using StandardAssets.DataContainer;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using UnityEngine;
 
 namespace Presenter

@@ -11,9 +11,9 @@ namespace Stub
 
         private void Awake()
         {
-            // Expects exactly one PuzzlePresenter in the scene at Awake; the buttons below send
+            // Expects exactly one PlayPresenter in the scene at Awake; the buttons below send
             // their events to its object.
-            puzzle = FindObjectOfType<PuzzlePresenter>( ).gameObject;
+            puzzle = FindObjectOfType<Presenter.Play.PlayPresenter>( ).gameObject;
         }
 
         public void Exit()

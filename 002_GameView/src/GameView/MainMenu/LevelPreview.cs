@@ -1,7 +1,7 @@
 namespace GameView.MainMenu {
 
   using System;
-  using StandardAssets.Singletons;
+  using Localization.Stub;
   using UnityEngine;
   using UnityEngine.UI;
 

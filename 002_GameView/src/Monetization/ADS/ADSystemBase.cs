@@ -1,5 +1,5 @@
 using GoogleMobileAds.Api;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using UnityEngine;
 using UnityEngine.Assertions;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using StandardAssets;
 using Monetization.ADS;
 using GameData;
-using StandardAssets.Singletons;
+using Localization.Stub;
 
 namespace Monetization.IAP
 {

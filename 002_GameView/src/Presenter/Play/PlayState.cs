@@ -1,6 +1,6 @@
 using GameView;
 using StandardAssets.Annotations;
-using StandardAssets.Singletons;
+using Localization.Stub;
 using UnityEngine;
 
 namespace Presenter.Play

@@ -1,0 +1,9 @@
+namespace Presenter.Play
+{
+    public enum HintResultEnum
+    {
+        HintSuccess,
+        HintFailed,
+        HintBusy,
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace PuzzleMVP
+{
+    public abstract class PuzzleViewBase : MonoBehaviour
+    {
+        public abstract void SetVertex(int vertexNumber, bool state);
+
+        public abstract void ShowHint(int vertexNumber);
+    }
+}

@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds everything and runs every test under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build Game.slnx -c Release -nologo -v q
+mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+  tests/bin/Release/net48/Tests.dll -noshadow
