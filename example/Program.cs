@@ -116,6 +116,12 @@ namespace Host
             Frame();
         }
 
+        static string ColorName(Color color)
+        {
+            var names = new Dictionary<string, Color> { { "green", Color.green }, { "grey", Color.grey }, { "black", Color.black } };
+            return names.Where(x => x.Value.Equals(color)).Select(x => x.Key).FirstOrDefault() ?? color.ToString();
+        }
+
         /// <summary>True under a CanvasGroup that is fully transparent, where nothing shows.</summary>
         static bool Faded(Transform transform)
         {
@@ -145,6 +151,10 @@ namespace Host
                 if (image != null)
                 {
                     parts.Add((image.enabled ? "image=" : "hidden-image=") + (image.sprite == null ? "none" : image.sprite.name));
+                    if (!image.color.Equals(Color.white))
+                    {
+                        parts.Add("color=" + ColorName(image.color));
+                    }
                 }
                 var button = go.GetComponent<Button>();
                 if (button != null)
@@ -165,6 +175,10 @@ namespace Host
                 if (audio != null)
                 {
                     parts.Add(string.Format("clip={0} playing={1} mute={2}", audio.clip == null ? "none" : audio.clip.name, audio.isPlaying, audio.mute));
+                    if (audio.lastOneShot != null)
+                    {
+                        parts.Add("oneShot=" + audio.lastOneShot.name);
+                    }
                 }
                 if (parts.Count > 0)
                 {

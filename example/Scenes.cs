@@ -43,6 +43,8 @@ namespace Host
             dataContainer = (DataConteinerBase)Asset("StandardAssets.DataContainer.LocalDataContainer");
             EngineHost.RegisterScene("InitScene", BuildInitScene);
             EngineHost.RegisterScene("GameScene", BuildGameScene);
+            EngineHost.RegisterScene("PuzzleScene", BuildPuzzleScene);
+            EngineHost.RegisterScene("AssetsScene", BuildAssetsScene);
         }
 
         static void BuildInitScene()
@@ -232,6 +234,48 @@ namespace Host
             Add<HintOfferPresenter>(Obj("HintOfferPresenter"), "hintOfferView", offerView, "gameManager", gameManager,
                 "iapSystem", iap, "offeredProduct", hintProduct);
             Add<AddHintPresenter>(Obj("AddHintPresenter"), "addHintView", addHintView, "products", new object[] { hintProduct, noAdsProduct });
+        }
+
+        /// <summary>
+        /// The puzzle debug scene: one live puzzle on infinite hints, driven by the debug panel's
+        /// buttons.
+        /// </summary>
+        static void BuildPuzzleScene()
+        {
+            Add<Camera>(Obj("MainCamera"));
+            var puzzle = Obj("Puzzle");
+            Set(Puzzle(puzzle, puzzle, Asset<TutorialHintManager>(), new[] { 0, 1 }, new[] { 0, 1, 2 }, new[] { 1, 2 }),
+                "_playTimer", Add(Obj("PlayTimer"), "StandardAssets.TimeAssets.TickTimer"));
+            var panel = Obj("DebugPanel", Canvas("DebugCanvas"));
+            var gui = Add<CreateGUIStub>(panel);
+            Button(panel, "ExitButton", gui.Exit);
+            Button(panel, "ShowHintButton", gui.ShowHint);
+            Button(panel, "UndoMoveButton", gui.UndoMove);
+            Button(panel, "NewCombinationButton", gui.NewCombination);
+        }
+
+        /// <summary>The StandardAssets library example.</summary>
+        static void BuildAssetsScene()
+        {
+            var camera = Add<Camera>(Obj("MainCamera"));
+            var mover = Obj("Mover");
+            var body = mover.AddComponent<Rigidbody2D>();
+            body.bodyType = RigidbodyType2D.Kinematic;
+            body.constraints = RigidbodyConstraints2D.FreezePositionY;
+            Add(mover, "StandardAssets.AI.PhysicsMover2D", "_maxVelocity", 3f);
+            var brake = Asset<Brake>();
+            brake.name = "brake";
+            var accelerate = Asset<Accelerate>("step", new Vector2(1, 1), "next", brake);
+            Add<MoverMachine>(mover, "startState", accelerate);
+
+            Obj("Target", null, 5, 5).AddComponent<CircleCollider2D>();
+            var music = Asset("StandardAssets.Audio.AudioSourceProxy");
+            var example = Add<AssetsExample>(Obj("AssetsExample"),
+                "pick", Add(Obj("TouchPick"), "StandardAssets.MotionInput.ObjectPickMotion", "motionCamera", camera),
+                "trackManager", Asset("StandardAssets.Audio.TrackManager", "sourceProxy", music),
+                "track", new AudioClip("ExampleTrack"),
+                "loader", Asset("StandardAssets.InitSystem.SceneLoader", "sceneId", 0));
+            Button(Canvas("ExampleCanvas"), "LoadButton", example.LoadScene);
         }
 
         /// <summary>A level prefab holding one puzzle.</summary>
