@@ -132,6 +132,14 @@ namespace Host
             return group;
         }
 
+        /// <summary>An animated panel: its CanvasGroup shows while the animator's parameter says so.</summary>
+        public static Animator Panel(GameObject go, string parameter, float triggerTime = 0)
+        {
+            var animator = Animator(go);
+            Add<PanelAnimation>(go, "animator", animator, "group", Group(go, false), "parameter", parameter, "triggerTime", triggerTime);
+            return animator;
+        }
+
         public static LogicModel.BinaryVector Vector(int size, params int[] ones)
         {
             return new LogicModel.BinaryVector(Enumerable.Range(0, size)

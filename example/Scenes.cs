@@ -130,10 +130,10 @@ namespace Host
                 "effectsImage", Image(effects.gameObject),
                 "authenticationImage", Image(signIn.gameObject),
                 "authenticationEnableSprite", new Sprite("SignedIn"), "authenticationDisableSprite", new Sprite("SignedOut"),
-                "animator", Animator(settingsGo));
+                "animator", Panel(settingsGo, "ShowSettings"));
             var authenticationGo = Obj("AuthenticationView", settingsCanvas);
             Label(authenticationGo, "SigningInText", "SigningIn");
-            var authenticationView = Add<AuthenticationView>(authenticationGo, "animator", Animator(authenticationGo));
+            var authenticationView = Add<AuthenticationView>(authenticationGo, "animator", Panel(authenticationGo, "AuthenticationActive"));
             Add<SettingsPresenter>(Obj("SettingsPresenter"), "settingsView", settingsView, "dataContainer", dataContainer,
                 "authenticationView", authenticationView, "invariantCultureName", "English");
 
@@ -204,12 +204,13 @@ namespace Host
 
             var offerGo = Obj("HintOfferView", Canvas("OfferCanvas"));
             Label(offerGo, "HintOfferText", "HintOffer");
-            var offerView = Add<HintOfferView>(offerGo, "animator", Animator(offerGo));
+            var offerView = Add<HintOfferView>(offerGo, "animator", Panel(offerGo, "HintOfferViewShow"));
             Button(offerGo, "AcceptOfferButton", offerView.AcceptOfferCallback, "Buy");
             Button(offerGo, "RejectOfferButton", offerView.RejectedOfferCallback, "NoThanks");
 
             var messageGo = Obj("AddHintView", Canvas("MessageCanvas"));
-            var addHintView = Add<AddHintView>(messageGo, "messageText", Label(messageGo, "AddHintText"), "animator", Animator(messageGo));
+            var addHintView = Add<AddHintView>(messageGo, "messageText", Label(messageGo, "AddHintText"),
+                "animator", Panel(messageGo, "ShowHintMessageTrigger", 2));
 
             // The game manager with its states, and the play scene presenter.
             var menuState = Asset<MenuState>();
