@@ -33,6 +33,7 @@ namespace Tests
                 UseShellExecute = false,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
+                StandardOutputEncoding = new System.Text.UTF8Encoding(false),
                 WorkingDirectory = dir
             };
             info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
@@ -46,7 +47,7 @@ namespace Tests
             }
         }
 
-        public static string Play(params string[] commands)
+        public static string PlayInNewDir(params string[] commands)
         {
             return Play(NewDir(), string.Empty, commands);
         }

@@ -128,16 +128,17 @@ namespace Tests
         }
 
         [Fact]
-        public void OperationsRecordIsShortenedThroughLoop()
+        public void OperationsRecordIsShortenedThroughLoopsRestartingFromFirst()
         {
-            BinaryModel model = Model(FourLoopOps, "1111");
+            // op0 + op1 = 0 and op1 + op2 + op3 = 0: record 1011 -> 1100 (second loop) -> 0000 (first).
+            BinaryModel model = Model(new[] { "1100", "1100", "1011", "0111" }, "1100", "0111");
 
             model.ApplyOperation(0);
-            model.ApplyOperation(1);
             model.ApplyOperation(2);
+            model.ApplyOperation(3);
 
-            Assert.Equal("(1001)", model.stateVector.ToString());
-            Assert.Equal("(0001)", model.operationsStateVector.ToString());
+            Assert.True(model.stateVector.isZero);
+            Assert.Equal("(0000)", model.operationsStateVector.ToString());
         }
 
         [Theory]
@@ -169,9 +170,9 @@ namespace Tests
         }
 
         [Fact]
-        public void MaximizerKeepsVectorCoveringAtMostHalfOfLoop()
+        public void MaximizerKeepsVectorCoveringLessThanHalfOfLoop()
         {
-            Assert.Equal("(1100)", Maximizer().MaximizeVector(BinaryVectorTests.V("1100"), BinaryVectorTests.V("1111")).ToString());
+            Assert.Equal("(1000)", Maximizer().MaximizeVector(BinaryVectorTests.V("1000"), BinaryVectorTests.V("1111")).ToString());
         }
     }
 }

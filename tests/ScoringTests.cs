@@ -40,13 +40,13 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(12, 0f)]
-        [InlineData(0, 15.6f)]
-        public void ComplexPartFallsLinearlyBetweenPointsToOneStar(int moves, float time)
+        [InlineData(12, 0f, 7500)]
+        [InlineData(0, 14.56f, 9500)]
+        public void ComplexPartFallsLinearlyBetweenPointsToOneStar(int moves, float time, int expected)
         {
             LevelScore score = Complex(moves, time);
 
-            Assert.InRange(score.score, 7499, 7501);
+            Assert.InRange(score.score, expected - 1, expected + 1);
             Assert.Equal(StarsCompleteEnum.OneStar, score.starsComplete);
         }
 
