@@ -11,7 +11,7 @@ namespace Game
 
             if (levelInfo == null)
             {
-                base.LoadNextLevel(data);
+                return base.LoadNextLevel(data);
             }
 
             return menuState.StartGame(data, levelInfo.blockNumber, levelInfo.levelNumber);
