@@ -143,14 +143,18 @@ namespace Host
                 "localizator", Localized("HintsAdded"));
             var noAdsProduct = Asset<NoADSProduct>("_Id", "no_ads", "_productType", ProductType.NonConsumable,
                 "dataContainer", dataContainer);
+            var bundleProduct = Asset<CompositeProduct>("_Id", "bundle", "_productType", ProductType.NonConsumable,
+                "produtcList", new object[] { hintProduct, noAdsProduct });
             StoreStandIn.SetPrice(hintProduct.id, "0.99 USD");
             StoreStandIn.SetPrice(noAdsProduct.id, "1.99 USD");
-            var iap = Add<IAPSystem>(Obj("IAPSystem"), "productsList", new object[] { hintProduct, noAdsProduct });
+            StoreStandIn.SetPrice(bundleProduct.id, "2.49 USD");
+            var iap = Add<IAPSystem>(Obj("IAPSystem"), "productsList", new object[] { hintProduct, noAdsProduct, bundleProduct });
 
             var shopGo = Obj("ShopView", Canvas("ShopCanvas"), width: Width);
             var shopView = Add<ShopView>(shopGo, "canvasGroup", Group(shopGo, false));
             Product(shopGo, "HintPackProduct", hintProduct, iap, "HintPack");
             Product(shopGo, "NoAdsProduct", noAdsProduct, iap, "NoAds");
+            Product(shopGo, "BundleProduct", bundleProduct, iap, "Bundle");
             Button(shopGo, "ShopCloseButton", shopView.HideView, "Back");
 
             // Main menu on one strip with the level select view.
