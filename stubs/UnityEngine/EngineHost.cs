@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
@@ -29,7 +28,7 @@ namespace UnityEngine
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messageCache =
             new Dictionary<Type, Dictionary<string, MethodInfo>>();
         private static List<GameObject> deferred = new List<GameObject>();
-        private static HashSet<GameObject> deferredSet = new HashSet<GameObject>(ReferenceComparer.Instance);
+        private static HashSet<GameObject> deferredSet = new HashSet<GameObject>(Cloner.ObjectComparer.Instance);
         private static int deferDepth;
         private static int creationCounter;
 
@@ -814,21 +813,6 @@ namespace UnityEngine
         }
 
         #endregion
-
-        private sealed class ReferenceComparer : IEqualityComparer<GameObject>
-        {
-            public static readonly ReferenceComparer Instance = new ReferenceComparer();
-
-            public bool Equals(GameObject x, GameObject y)
-            {
-                return ReferenceEquals(x, y);
-            }
-
-            public int GetHashCode(GameObject obj)
-            {
-                return RuntimeHelpers.GetHashCode(obj);
-            }
-        }
     }
 
     /// <summary>

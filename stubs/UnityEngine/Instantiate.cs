@@ -283,7 +283,7 @@ namespace UnityEngine
             return constructor != null ? constructor.Invoke(null) : FormatterServices.GetUninitializedObject(type);
         }
 
-        private sealed class ObjectComparer : IEqualityComparer<Object>
+        internal sealed class ObjectComparer : IEqualityComparer<Object>
         {
             public static readonly ObjectComparer Instance = new ObjectComparer();
 
