@@ -52,6 +52,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ASecondSystemFromAReloadedSceneLeavesTheFirstInPlace()
+        {
+            var log = Engine.Log(() =>
+            {
+                Object.Destroy(new GameObject("LocalizationSystem").AddComponent<LocalizationSystem>().gameObject);
+                EngineHost.Step();
+            });
+
+            Assert.Contains("Multiple ref to ExistComponentSingleton", log);
+            Assert.Same(system, LocalizationSystemBase.instance);
+            Assert.Equal("Play", LocalizationSystemBase.instance.GetString("Play"));
+        }
+
+        [Fact]
         public void AMissingKeyGivesNullAndLogsAnError()
         {
             string value = "set";

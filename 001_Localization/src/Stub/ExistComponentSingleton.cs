@@ -31,7 +31,7 @@ namespace Localization.Stub
                 return;
             }
 
-            // A duplicate does not just get ignored: it disables the singleton for everyone.
+            // A duplicate is not the instance, so SetNoRefState leaves the live singleton in place.
             if (instance != null)
             {
                 Debug.LogError("Multiple ref to ExistComponentSingleton");
@@ -66,8 +66,8 @@ namespace Localization.Stub
         private void SetNoRefState()
         {
             // Guards against ClearSingleton running more than once when destroy, disable and quit
-            // all fire.
-            if (noRefState) { return; }
+            // all fire, and against a duplicate ending the live instance.
+            if (noRefState || _instance != this) { return; }
             noRefState = true;
             _instance = null;
             ClearSingleton();
