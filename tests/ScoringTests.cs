@@ -101,6 +101,7 @@ namespace Tests
         public void LinearScoreIsFlooredAtZero()
         {
             Assert.Equal(0, Linear(14, 24f).score);
+            Assert.Equal(5000, Linear(14, 20f).score);
         }
 
         [Fact]

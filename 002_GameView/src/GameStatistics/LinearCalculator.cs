@@ -45,8 +45,7 @@ namespace GameStatistics
 
             //Calculate resultin Score
             int resultScore = timeScore + movesScore;
-            // Going one unit past the limit can push a part below zero, since the cut is not
-            // capped at the part itself, so the total is floored at zero.
+            // Each part is floored at zero in ScoreReduce, so the total is never below zero.
             if (resultScore < 0)
                 resultScore = 0;
 
@@ -59,12 +58,12 @@ namespace GameStatistics
 
         /// <summary>
         /// Leaves the score as is while currentPoints is at or under maxPoints; the cut is rounded
-        /// toward zero.
+        /// toward zero and takes the score no lower than zero.
         /// </summary>
         int ScoreReduce (int score, float currentPoints, float maxPoints)
         {
             if (currentPoints > maxPoints)
-                score -= (int)(score * fallKoef * (currentPoints - maxPoints));
+                score = Math.Max(0, score - (int)(score * fallKoef * (currentPoints - maxPoints)));
 
             return score;
         }

@@ -18,14 +18,15 @@ namespace InitSystem
 
         public override void Init()
         {
-            // Subscribes before loading so the callback cannot be missed. It is never removed, so
-            // every later scene load plays the track and raises completion again.
+            // Subscribes before loading so the callback cannot be missed; the callback removes
+            // itself, so a later scene load neither replays the track nor completes again.
             SceneManager.sceneLoaded += SceneLoadedCallback;
             SceneManager.LoadSceneAsync("GameScene");
         }
 
         void SceneLoadedCallback (Scene scene, LoadSceneMode mode)
         {
+            SceneManager.sceneLoaded -= SceneLoadedCallback;
             ExistComponentSingleton<SoundManager>.instance.PlayTrack();
             InitCompleteEvent(true);
         }

@@ -16,6 +16,7 @@ namespace LogicModel
     {
         public const int MaxSize = 32;               // Максимальный размер вектора.
         private const int ByteSize = 8;              // Размер байта.
+        private static readonly System.Random random = new System.Random(); // Общий генератор случайных векторов.
 
         [SerializeField]
         private uint binaryVector;                   // Двоичный вектор состояний.
@@ -291,7 +292,7 @@ namespace LogicModel
         /// <returns>Случайный вектор.</returns>
         public static BinaryVector RandomVector(int size)
         {
-            int vector = new System.Random().Next(Int32.MinValue, Int32.MaxValue);
+            int vector = random.Next(Int32.MinValue, Int32.MaxValue);
             // The mask is skipped at size 32 for the same shift-count reason. For size 4 the mask
             // is 0xF, which clears every bit above the vector.
             if (size != MaxSize)
