@@ -126,6 +126,26 @@ namespace Tests
         }
 
         [Fact]
+        public void MousePickIgnoringUIPicksOnAMouseClickWithoutATouch()
+        {
+            Engine.Reset();
+            MotionData picked = null;
+            EngineHost.Build(() =>
+            {
+                new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+                new GameObject("Vertex0").AddComponent<CircleCollider2D>();
+                var motion = Set(new GameObject("PickMotion").AddComponent<MousePickMotion>(),
+                    "motionCamera", new GameObject("MainCamera").AddComponent<Camera>(), "ignorUI", true);
+                motion.MotionCompleteEvent += x => picked = x;
+            });
+            typeof(Input).GetField("mouseDown", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+
+            EngineHost.Step();
+
+            Assert.Equal("Vertex0", picked.selectedObject.name);
+        }
+
+        [Fact]
         public void EndGameNextLevelStartsTheNextLevelThroughTheMenuAndStartPlayIsWrong()
         {
             Engine.Reset();

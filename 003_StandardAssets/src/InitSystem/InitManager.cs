@@ -72,9 +72,9 @@ namespace StandardAssets.InitSystem
 
 		private void CompleteInit (bool state)
 		{
-			InitCompleteEvent(state);
 			initStartFlag = false;
 			systemNum = 0;
+			InitCompleteEvent(state);
 		}
 	}
 }

@@ -27,7 +27,8 @@ namespace StandardAssets.InitSystem
 		{
 			const BindingFlags bindingFlags =   BindingFlags.Instance | BindingFlags.DeclaredOnly | BindingFlags.NonPublic | 
 											BindingFlags.Public | BindingFlags.Static; 
-			Array.ForEach (type.GetMethods(bindingFlags), x => RuntimeHelpers.PrepareMethod(x.MethodHandle));
+			Array.ForEach (Array.FindAll (type.GetMethods(bindingFlags), x => !x.IsAbstract && !x.ContainsGenericParameters),
+				x => RuntimeHelpers.PrepareMethod(x.MethodHandle));
 		}
 	}
 }

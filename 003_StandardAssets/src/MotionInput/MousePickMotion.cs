@@ -17,7 +17,7 @@ namespace StandardAssets.MotionInput
 
 			if (ignorUI && EventSystem.current != null)
 			{
-				if (Application.isEditor)
+				if (Application.isEditor || Input.touchCount == 0)
 				{
 					if (EventSystem.current.IsPointerOverGameObject())
 					{
