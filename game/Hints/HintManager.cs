@@ -13,7 +13,7 @@ namespace Hints
     {
         [SerializeField] DataConteinerBase dataContainer = default;
 
-        public override event Action<uint> HitnsNumberChangedEvent = delegate {};
+        public override event Action<uint> HintsNumberChangedEvent = delegate {};
 
         public override event Action ZeroHintsEvent = delegate {};
 
@@ -45,7 +45,7 @@ namespace Hints
             hintData.hintsNumber+=number;
             dataContainer.SetComponent(hintData);
 
-            HitnsNumberChangedEvent(hintData.hintsNumber);
+            HintsNumberChangedEvent(hintData.hintsNumber);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Hints
             // the new value.
             dataContainer.SetComponent(hintData);
 
-            HitnsNumberChangedEvent(hintData.hintsNumber);
+            HintsNumberChangedEvent(hintData.hintsNumber);
             return true;
         }
 

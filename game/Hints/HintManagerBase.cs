@@ -14,7 +14,7 @@ namespace Hints
 
         public abstract uint hintsCount { get; }
 
-        public abstract event Action<uint> HitnsNumberChangedEvent;
+        public abstract event Action<uint> HintsNumberChangedEvent;
 
         public abstract event Action ZeroHintsEvent;
     }

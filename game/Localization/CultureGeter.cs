@@ -30,7 +30,7 @@ namespace Localization
                     break;
 
                 default:
-                    _currentCulture = GetCultureDefualt(Application.systemLanguage);
+                    _currentCulture = GetCultureDefault(Application.systemLanguage);
                     break;
             }
         }
@@ -83,7 +83,7 @@ namespace Localization
             }
         }
 
-        private static CultureInfo GetCultureDefualt(SystemLanguage language)
+        private static CultureInfo GetCultureDefault(SystemLanguage language)
         {
             // Unity's two Chinese variants have no CultureInfo whose English name matches the enum
             // name, so they are mapped by hand.

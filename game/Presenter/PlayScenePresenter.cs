@@ -25,7 +25,7 @@ namespace Presenter
 
             // The current count is copied once; later changes arrive through the event.
             playView.hintsCount = hintManager.hintsCount;
-            hintManager.HitnsNumberChangedEvent += x => { playView.hintsCount = x; };
+            hintManager.HintsNumberChangedEvent += x => { playView.hintsCount = x; };
 
             // Input is enabled only on StartPlay. Pause, hint offer and puzzle completion disable
             // it.

@@ -49,8 +49,8 @@ namespace StandardAssets.InitSystem
 		{
 			complete = VarRange.GetInRange (0f, 1f, complete);
 			
-			float progetss = systemsList.Count == 0 ? 1 : (systemNum + complete) / systemsList.Count;
-			ProgressChangedEvent.Invoke (progetss);
+			float progress = systemsList.Count == 0 ? 1 : (systemNum + complete) / systemsList.Count;
+			ProgressChangedEvent.Invoke (progress);
 		}
 
 		private void SystemInitHandler (bool result)

@@ -16,7 +16,7 @@ namespace Presenter.Play.Tutorial
         /// <summary>
         /// The events start with empty handlers, so raising them needs no null check.
         /// </summary>
-        public override event Action<uint> HitnsNumberChangedEvent = a => { };
+        public override event Action<uint> HintsNumberChangedEvent = a => { };
         public override event Action ZeroHintsEvent = () => { };
 
         public override void AddHints(uint number)
