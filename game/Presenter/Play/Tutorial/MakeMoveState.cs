@@ -20,11 +20,11 @@ namespace Presenter.Play.Tutorial
         /// True once the target vertex has been pushed. It is reset both on entering the step and
         /// on a new combination.
         /// </summary>
-        private bool hintShown;
+        private bool targetPushed;
 
         public override void NewCombination(ITutorialProxy proxy)
         {
-            hintShown = false;
+            targetPushed = false;
             proxy.playPresenter.NewCombination();
         }
 
@@ -35,11 +35,10 @@ namespace Presenter.Play.Tutorial
         /// </summary>
         public override void MoveMade(ITutorialProxy proxy)
         {
-            if (!hintShown)
+            if (!targetPushed)
             {
                 // Target vertex was not pushed yet, show hint for it
-                var pv = proxy.playPresenter.GetComponentInParent<PuzzleViewBase>();
-                pv.ShowHint(targetVertexNum);
+                proxy.playPresenter.GetComponentInParent<PuzzleViewBase>().ShowHint(targetVertexNum);
             }
             else
             {
@@ -50,7 +49,7 @@ namespace Presenter.Play.Tutorial
         public override void TransitionIn(ITutorialProxy proxy)
         {
             proxy.tutorialView.messageText = stringLocalizer.localizedString;
-            this.hintShown = false;
+            this.targetPushed = false;
             proxy.tutorialView.hintHighlight = false;
             proxy.tutorialView.undoMoveHighlight = false;
         }
@@ -62,7 +61,7 @@ namespace Presenter.Play.Tutorial
             if (vertexNum == targetVertexNum)
             {
                 proxy.iPlayViewEvents.VertexPush(vertexNum);
-                this.hintShown = true;
+                this.targetPushed = true;
             }
         }
     }
