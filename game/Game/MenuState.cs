@@ -1,4 +1,3 @@
-using LevelsSystem;
 using UnityEngine;
 
 namespace Game
@@ -10,7 +9,7 @@ namespace Game
 
         public override GameStateBase StartGame(GameManagerData data, int blockNumber, int levelNumber)
         {
-            LevelInfo levelInfo = data.levelManager.LoadLevel(blockNumber, levelNumber);
+            data.levelManager.LoadLevel(blockNumber, levelNumber);
 
             return levelPreviewState;
         }

@@ -89,10 +89,10 @@ namespace GameView
 
         public override void ShowScore( GameStatistics.LevelScore score, GameStatistics.PlayResult result, bool newRecord )
         {
-            var ActiveTime = System.TimeSpan.FromSeconds( result.time );
+            var activeTime = System.TimeSpan.FromSeconds( result.time );
             // Only minutes and seconds are printed, so 3725 seconds shows as "02:05", with the
             // hour dropped.
-            timeText.text = $"{ActiveTime.Minutes,2:D2}:{ActiveTime.Seconds,2:D2}";
+            timeText.text = $"{activeTime.Minutes,2:D2}:{activeTime.Seconds,2:D2}";
             movesText.text = result.movesMade.ToString( );
             scoreText.text = score.score.ToString( );
 

@@ -24,8 +24,7 @@ namespace Hints
         {
             get 
             {
-                HintsDataComponent hintData = GetData();
-                return hintData.hintsNumber;
+                return GetData().hintsNumber;
             }  
         }
 

@@ -69,7 +69,7 @@ namespace LogicModel
             for (int i = 0; i < cvList.Count; i++)
             {
                 // Component i is stored in bit i, so index 0 is the lowest bit.
-                vector |= (uint)(byte)cvList[i] << i;
+                vector |= (uint)cvList[i] << i;
             }
 
             _size = cvList.Count;
@@ -124,9 +124,8 @@ namespace LogicModel
                 if (i < 0 || i >= size)
                     throw new ArgumentOutOfRangeException("BinaryVector vector index out of range");
 
-                uint vector = binaryVector;
                 // The bit is shifted down to position 0, so the result is always 0 or 1.
-                return ((BVComponent)(byte)((vector & (1U << i)) >> i));
+                return (BVComponent)((binaryVector & (1U << i)) >> i);
             }
         }
 

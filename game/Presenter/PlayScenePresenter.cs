@@ -46,8 +46,7 @@ namespace Presenter
             // Subscriptions are added per loaded level, and nothing here removes them.
             levelPresenter.PuzzleCompleteEvent += InputDisableHandler;
 
-            IPlayPresenterEvents playPresenter = info.level.GetComponent<IPlayPresenterEvents>();
-            playPresenter.motion = motion;
+            info.level.GetComponent<IPlayPresenterEvents>().motion = motion;
 
             playView.playPresenter = levelPresenter;
         }

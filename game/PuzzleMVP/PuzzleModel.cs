@@ -34,11 +34,11 @@ namespace PuzzleMVP
         {
             get 
             {
-                List<bool> finishers = new List<bool>(binaryModel.stateVector.size);
+                List<bool> result = new List<bool>(binaryModel.stateVector.size);
                 foreach (var x in binaryModel.stateVector)
-                {finishers.Add(x == BVComponent.one ? true : false);}
+                {result.Add(x == BVComponent.one);}
 
-                return finishers;
+                return result;
             }
         }
 
