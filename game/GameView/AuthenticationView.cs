@@ -20,7 +20,7 @@ namespace GameView
         private int authenticationActiveHash
             = Animator.StringToHash( "AuthenticationActive" );
 
-        #region GameViewBaseImpl
+        #region AuthenticationViewBaseImpl
 
         public override void HideAuthentication()
         {
@@ -34,6 +34,6 @@ namespace GameView
             animator.SetBool( authenticationActiveHash, true );
         }
 
-        #endregion GameViewBaseImpl
+        #endregion AuthenticationViewBaseImpl
     }
 }

@@ -62,7 +62,7 @@ namespace GameView {
 
     #endregion
 
-    #region ILockableView
+    #region PlayViewBase
 
     public   override void ShowHintOffer() {
       animator . SetTrigger (hintOfferTriggerHash);

@@ -33,7 +33,7 @@ namespace GameView.MainMenu {
       lockImage.color = closeColor;
     }
 
-    #region GridItemBase
+    #region LevelPreviewBase
 
     public   override LevelPreviewStateEnum  previewState {
       get { return _previewState; }

@@ -97,7 +97,7 @@ namespace GameView.MainMenu {
 
     #endregion
 
-    #region ILevelSelectView
+    #region MenuViewBase
 
     public   override void ShowLevels() {
       // Recorded before scrolling so the back key acts on the target state.

@@ -1,6 +1,5 @@
 namespace GameView.MainMenu {
   using System;
-  using UI           = StandardAssets.UI.ScrollCoroutines;
 
   using UnityEngine;
 

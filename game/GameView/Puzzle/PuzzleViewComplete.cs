@@ -11,8 +11,6 @@ namespace GameView.Puzzle {
   using UnityEngine;
   using UnityEngine.EventSystems;
 
-  using EventFunction = UnityEngine.EventSystems.ExecuteEvents.EventFunction<Presenter.Play.IPlayViewEvents>;
-
   /// \brief View Component that Represent Puzzle View
   /// \nosubgrouping
   public sealed class PuzzleViewComplete : PuzzleViewBase, IPlayPresenterEvents {
@@ -58,7 +56,7 @@ namespace GameView.Puzzle {
 
     #endregion
 
-    #region IPlayViewEvents
+    #region IPlayPresenterEvents
 
     public   void CompletePuzzle() {
 
@@ -68,7 +66,7 @@ namespace GameView.Puzzle {
 
     #endregion
 
-    #region IPlayPresenterEvents
+    #region PuzzleViewBase
 
     public   override void SetVertex(int vertexNumber, bool state) {
       // The index must lie inside vertexList, or the list indexer throws.

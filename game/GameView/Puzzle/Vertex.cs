@@ -54,8 +54,6 @@ namespace GameView.Puzzle {
     #endregion
 
     #region Methods
-
-    #region Methods
     /// <summary>
     /// Called from an animation event when the complete animation ends.
     /// </summary>
@@ -69,8 +67,6 @@ namespace GameView.Puzzle {
     private void MoveCompleteCallback() {
       MoveMadeEvent();
     }
-    #endregion
-
     #endregion
   }
 
