@@ -97,18 +97,18 @@ namespace Presenter
             // languageNum must lie in [0, count of available cultures). For example, with 3
             // cultures the indexes 0 to 2 are accepted and 3 fails the game.
             if (languageNum < 0 ||
-                languageNum >= Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures.Count)
+                languageNum >= ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures.Count)
             {
                 ErrorControl.FailGame("Language Number is OutOfRange");
             }
 
             GameSettings gameSettings = GetGameSettings();
 
-            Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.currentCulture =
-                Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures[languageNum];
+            ExistComponentSingleton<LocalizationSystemBase>.instance.currentCulture =
+                ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures[languageNum];
             // The stored culture is read back from the localization system after it has been
             // assigned.
-            gameSettings.currentCulture = Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.currentCulture;
+            gameSettings.currentCulture = ExistComponentSingleton<LocalizationSystemBase>.instance.currentCulture;
 
             dataContainer.SetComponent(gameSettings);
         }
@@ -155,7 +155,7 @@ namespace Presenter
         {
             // We can't get NativeName of InvarianseCulture in some platforms
             List<string> langList = (from x
-                    in Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures
+                    in ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures
                     let name = x.Equals(System.Globalization.CultureInfo.InvariantCulture)
                         ? invariantCultureName
                         : x.NativeName
@@ -167,14 +167,14 @@ namespace Presenter
 
             // The stored culture must be one of the available cultures; FindIndex gives -1
             // otherwise.
-            int num = Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures
+            int num = ExistComponentSingleton<LocalizationSystemBase>.instance.avalibleCultures
                 .FindIndex(x => x.Equals(settings.currentCulture));
             if (num == -1)
             {
                 ErrorControl.FailGame("Wrong settings.currentCulture");
             }
 
-            Localization.Stub.ExistComponentSingleton<LocalizationSystemBase>.instance.currentCulture = settings.currentCulture;
+            ExistComponentSingleton<LocalizationSystemBase>.instance.currentCulture = settings.currentCulture;
             settingsView.languageNum = num;
 
             return true;
