@@ -216,7 +216,7 @@ namespace Host
             var addHintView = Add<AddHintView>(messageGo, "messageText", Label(messageGo, "AddHintText"),
                 "animator", Panel(messageGo, "ShowHintMessageTrigger", 2));
 
-            // The game manager with its states, and the play scene presenter.
+            // The game manager with its states, and the presenters.
             var menuState = Asset<MenuState>();
             var previewState = Asset<LevelPreviewState>();
             var playState = Asset<Game.PlayState>();

@@ -40,7 +40,7 @@ namespace Tests
 
         [Theory]
         [InlineData(0)]
-        [InlineData(33)]
+        [InlineData(BinaryVector.MaxSize + 1)]
         public void SizeOutsideOneTo32Throws(int size)
         {
             Assert.Throws<ArgumentOutOfRangeException>(() => new BinaryVector(Enumerable.Repeat(BVComponent.one, size)));
@@ -50,11 +50,11 @@ namespace Tests
         [Fact]
         public void OneVectorOfMaxSizeIsAllOnes()
         {
-            BinaryVector ones = BinaryVector.OneVector(32);
+            BinaryVector ones = BinaryVector.OneVector(BinaryVector.MaxSize);
 
-            Assert.Equal(32, ones.power);
-            Assert.True(ones == new BinaryVector(Enumerable.Repeat(BVComponent.one, 32)));
-            Assert.Equal("(" + new string('1', 32) + ")", ones.ToString());
+            Assert.Equal(BinaryVector.MaxSize, ones.power);
+            Assert.True(ones == new BinaryVector(Enumerable.Repeat(BVComponent.one, BinaryVector.MaxSize)));
+            Assert.Equal("(" + new string('1', BinaryVector.MaxSize) + ")", ones.ToString());
         }
 
         [Theory]

@@ -15,7 +15,7 @@ namespace UnityEngine
     /// </summary>
     public static class EngineHost
     {
-        private const float DefaultDeltaTime = 0.05f;
+        internal const float DefaultDeltaTime = 0.05f;
         private const float ScenePreparedProgress = 0.9f;
         private const float SceneProgressPerFrame = 0.45f;
 

@@ -49,7 +49,7 @@ namespace UnityEngine
         }
 
         /// <summary>Seconds of the current frame (EngineHost.deltaTime).</summary>
-        public static float deltaTime { get; internal set; } = 0.05f;
+        public static float deltaTime { get; internal set; } = EngineHost.DefaultDeltaTime;
     }
 
     public enum RuntimePlatform
